@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class meBossKaans : meBossBaseController {
+
+protected override void Start ()
+	{
+		base.Start();
+	}
+	
+protected override void Update ()
+	{
+		base.Update();
+	}
+	
+void FixedUpdate()
+	{
+		animationController.UpdateAnimation();
+	}
+}

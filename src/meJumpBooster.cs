@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no fields or methods, so it adds no behaviour.
+/// </summary>
+public class meJumpBooster : MonoBehaviour {
+}

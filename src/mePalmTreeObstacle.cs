@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// On a hit, turns off the parent object, so this object must always have a parent.
+/// </summary>
+public class mePalmTreeObstacle : meObstacleController {
+
+	// Use this for initialization
+	protected override void Start () {
+		
+		base.Start();
+	}
+	
+	protected override void OnTriggerEnter (Collider obj) {
+		
+		base.OnTriggerEnter(obj);
+		
+		gameObject.transform.parent.gameObject.SetActive(false);
+	}
+}

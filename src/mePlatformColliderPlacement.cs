@@ -1,0 +1,124 @@
+using UnityEngine;
+using System.IO;
+
+/// <summary>
+/// Builds level colliders from a text file in Resources/ColliderTextFiles, one object per line.
+/// </summary>
+public class mePlatformColliderPlacement : MonoBehaviour {
+
+	public GameObject upperGrid;
+	public GameObject lowerGrid;
+	public GameObject slopeUp;
+	public GameObject slopeDown;
+	public GameObject upperPadding;
+	public GameObject lowerPadding;
+	public GameObject ground;
+	
+	public Transform parent;
+	
+	public string fileName;
+	
+	string line;
+	
+	/// <summary>
+	/// Makes the prefab named by type as a child of parent with the given local transform. Any
+	/// other type name is ignored.
+	/// </summary>
+	void PlaceCollectable(string type, Vector3 pos, Quaternion rot, Vector3 scale){
+		
+		switch(type){
+		case "UpperGrid" :
+			GameObject inst = Instantiate(upperGrid) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "LowerGrid" :
+			inst = Instantiate(lowerGrid) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "SlopeDown" :
+			inst = Instantiate(slopeDown) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "SlopeUp" :
+			inst = Instantiate(slopeUp) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "UpperPadding" :
+			inst = Instantiate(upperPadding) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "LowerPadding" :
+			inst = Instantiate(lowerPadding) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+			
+		case "Ground" :
+			inst = Instantiate(ground) as GameObject;
+			
+			inst.transform.parent = parent;
+			inst.transform.localPosition = pos;
+			inst.transform.localRotation = rot;
+			inst.transform.localScale = scale;
+			
+			break;
+		}	
+	}
+	
+	void Awake(){
+		
+		// The file must exist under Resources, or script is null and Awake throws.
+		TextAsset script = Resources.Load("ColliderTextFiles/" + fileName, typeof(TextAsset)) as TextAsset;
+		
+		StringReader reader = new StringReader (script.text);
+		
+		// Each line needs eleven space-separated fields: a type, position xyz, rotation xyzw and
+		// scale xyz. For example "Ground 0 0 0 0 0 0 1 1 1 1".
+		while((line = reader.ReadLine ()) != null){
+			string[] splittedStr = line.Split (' ');
+			
+			string stringVal = splittedStr[0];
+			// float.Parse uses the current culture, so on a comma-decimal system values with a dot
+			// will not parse.
+			Vector3 pos = new Vector3(float.Parse(splittedStr[1]), float.Parse (splittedStr[2]), float.Parse (splittedStr[3]));
+			Quaternion rot = new Quaternion(float.Parse(splittedStr[4]), float.Parse (splittedStr[5]), float.Parse (splittedStr[6]),float.Parse (splittedStr[7]));
+			Vector3 scale = new Vector3(float.Parse(splittedStr[8]), float.Parse (splittedStr[9]), float.Parse (splittedStr[10]));
+
+			PlaceCollectable(stringVal, pos, rot, scale);
+		} 
+	}
+}
