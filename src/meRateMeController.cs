@@ -54,8 +54,8 @@ public class meRateMeController : MonoBehaviour {
 		if (!playerProfileData.playerData.playerInfo.isFullVersionUnlocked) {
 			buyButton.SetActive(true);
 		}
-		// The counter cycles through 0 to 9: 8 becomes 9 and 9 becomes 0. It is saved right away.
-		if (playerProfileData.playerData.playerInfo.levelNumberForRateMe>8) {
+		// The counter cycles through the levels 0 to 8: 8 becomes 0. It is saved right away.
+		if (playerProfileData.playerData.playerInfo.levelNumberForRateMe>=8) {
 			playerProfileData.playerData.playerInfo.levelNumberForRateMe = 0;
 		} else {
 			playerProfileData.playerData.playerInfo.levelNumberForRateMe ++;
