@@ -76,7 +76,17 @@ public class meLevelStatsButtonHandler : MonoBehaviour {
 				localTransform.GetComponent<Renderer>().enabled = true;					
 			}
 		}
+		// A tap on this button's collider presses it once per touch.
+		RaycastHit hit;
+		if (Input.touchCount > 0 && !isTouched && GetComponent<Collider>().Raycast(Camera.main.ScreenPointToRay(Input.touches[0].position), out hit, 1000)) {
+			isTouched = true;
+			PressButton();
+		}
+		else if (Input.touchCount == 0) {
+			isTouched = false;
+		}
 	}
+	private bool isTouched;
 
 	public void LoadScene()
     {

@@ -91,7 +91,7 @@ public class meTutorialController : MonoBehaviour {
 				levelController.isInTutorialMode = false;
 				// In SubLevelFour, finishing the shoot tutorial resumes into BossFight instead of
 				// StartLevel. The two are compared by enum name.
-				if(levelController.presentSubLevel.ToString()== SubLevel.SubLevelFour.ToString()) {
+				if(levelController.presentSubLevel.ToString()== meGameControllerBase.SubLevels.SubLevelFour.ToString()) {
 					levelController.presentGameState  = meGameControllerBase.GameState.BossFight;
 				} else {
 					levelController.presentGameState = meGameControllerBase.GameState.StartLevel;
@@ -153,7 +153,7 @@ public class meTutorialController : MonoBehaviour {
 				tutorialToGetActivated = TutorialType.Jump;
 				break;
 			case TutorialType.Shoot :
-				if(levelController.presentSubLevel.ToString() == SubLevel.SubLevelFour.ToString()){
+				if(levelController.presentSubLevel.ToString() == meGameControllerBase.SubLevels.SubLevelFour.ToString()){
 					textMesh.text = "Shoot the Pots to \n kill Pootna";
 				} else {
 					textMesh.text = "Tap on LEFT \n   To Fire";
