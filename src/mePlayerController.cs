@@ -151,7 +151,7 @@ public class mePlayerController : meCharacterBase
                     vfxController.PlayerVFXTrigger(mePlayerVFXController.TypeOfParticle.MakhanCollect);
                 }
                 audioController.PlayCollectableSFX();
-                levelController.numberOfMakhanCollected++;
+                levelController.numberOfGemsCollected++;
             }
         }
         else if (gameObject.gameObject.GetComponent<meObstacleController>() != null)
