@@ -19,6 +19,10 @@ public abstract class GameTest : IDisposable
     {
         Host.Reset();
         Host.persistentDataPath = saveFolder;
+        // A fresh launch: the game's own statics that carry a scene change start over too.
+        meLoadingScreen.isGameRestarted = meLoadingScreen.isTransitionFromLoadingScreen = false;
+        meLoadingController.levelTobeLoaded = null;
+        meLoadingController.levelNumberTobeLoaded = meLoadingController.subLevelNumberTobeLoaded = 0;
         Console.SetOut(output);
     }
 
