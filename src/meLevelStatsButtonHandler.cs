@@ -111,6 +111,8 @@ public class meLevelStatsButtonHandler : MonoBehaviour {
                 // A sublevel of -1 tells the loading screen not to keep itself alive across the
                 // next scene load.
                 meLoadingController.subLevelNumberTobeLoaded = -1;
+                // Home is pressed on the pause screen, so time runs again for the menu.
+                Time.timeScale = 1;
                 if (playerDataController != null)
                 {
                     if (!playerDataController.playerData.playerInfo.isFullVersionUnlocked)

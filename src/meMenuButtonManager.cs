@@ -37,6 +37,11 @@ public class meMenuButtonManager : MonoBehaviour {
 		playerProfileData = FindObjectOfType(typeof(mePlayerData)) as mePlayerData;
 	}
 
+	// A touch still held from before the button was shown is ignored until it is released.
+	void OnEnable() {
+		isTouched = true;
+	}
+
 	void Update() {
 		if (Input.touchCount == 0) {
 			isTouched = false;

@@ -104,6 +104,7 @@ public class LevelFlowTests : GameTest
         Assert.Equal(new[] { "LoadingScreen", "MainMenu" }, loads);
         Assert.Null(UnityEngine.Object.FindObjectOfType<meLoadingScreen>());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<mePlayerData>());
+        Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Host.exceptions);
     }
 

@@ -16,7 +16,7 @@ public class MenuTests : GameTest
     AudioSource Music => GameObject.Find("BackgroundMusic").GetComponent<AudioSource>();
     bool Shown(string name) => ui[name].activeInHierarchy;
     static List<string> Reported => PlayGamesPlatform.Instance.reportedAchievements;
-    static void Load(string scene) { Application.LoadLevel(scene); Host.Frames(2); }
+    static void Load(string scene) { Application.LoadLevel(scene); Host.Frames(3); }
 
     // A save left by an earlier run: levels 0..unlocked-1 open, sub level 4 of doneLevel done.
     void Saved(int unlocked, int doneLevel = -1, bool full = false)
@@ -147,7 +147,7 @@ public class MenuTests : GameTest
         Host.Frames(frames);
     }
 
-    void Release() { Host.touches.Clear(); Host.Frame(); }
+    void Release() { Host.touches.Clear(); Host.Frames(2); }
 
     void Tap(Vector3 world, int frames = 1) { Press(world, frames); Release(); }
     void Tap(string name, int frames = 1) => Tap(At(name), frames);
