@@ -90,6 +90,10 @@ public class MenuTests : GameTest
         Option(OB.Achievement, o.gameCentreLayout, 6, 4);
         Option(OB.LeaderBoard, o.gameCentreLayout, 8, 4);
         o.musicButton = ui["Music"]; o.sfxButton = ui["SFX"];
+        o.cloudMessageScreen = Make("CloudMessage", root, 0, 0, false);
+        Btn("Cloud", o.gameCentreLayout, 4, 4, BA.CloudMessage).optionsController = o;
+        Btn("Sync", o.cloudMessageScreen, 4, 4, BA.CloudSync).optionsController = o;
+        Btn("Close", o.cloudMessageScreen, -4, -4, BA.CloudClose).optionsController = o;
     }
 
     void Grid(GameObject root)
@@ -226,6 +230,27 @@ public class MenuTests : GameTest
         Tap("LeaderBoard");
         Assert.True(Social.localUser.authenticated);
         Assert.Contains("PlayGamesPlatform: leaderboard UI", Printed);
+        Assert.Empty(Host.exceptions);
+    }
+
+    [Fact]
+    public void CloudButtonsSignInOpenTheMessageCloseItAndSync()
+    {
+        Saved(2);
+        Boot();
+        string slot = System.IO.Path.Combine(saveFolder, "SaveKrishnaRun.savedgame");
+        Tap("Cloud"); // signed out: this tap only signs in
+        Assert.True(Social.localUser.authenticated && !Shown("CloudMessage"));
+        Press(At("Cloud"), 3); // Sync appears under the held finger and waits for a new touch
+        Assert.True(Shown("CloudMessage") && !Shown("MenuLayout") && mePlayerData.comparisonCheckForDataCompleted);
+        Release();
+        Tap("Close");
+        Assert.True(!Shown("CloudMessage") && Shown("MenuLayout") && !System.IO.File.Exists(slot));
+        Tap("Cloud");
+        Press(At("Sync"));
+        Assert.True(System.IO.File.Exists(slot)); // no cloud levels: the local record is uploaded
+        Release();
+        Assert.True(Shown("MenuLayout") && !Shown("CloudMessage")); // the main menu was loaded anew
         Assert.Empty(Host.exceptions);
     }
 
