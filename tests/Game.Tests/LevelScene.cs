@@ -260,16 +260,4 @@ public class LevelScene
         Host.touches.Clear();
         Host.touches.Add(new Touch { position = position, phase = phase, deltaPosition = delta });
     }
-
-    /// <summary>Builds the level, starts it with the Ready button and lets it run a second.</summary>
-    public static LevelScene Running(meGameControllerBase.GameLevels levelName, meGameControllerBase.SubLevels subLevel)
-    {
-        LevelScene scene = Build(levelName, subLevel);
-        scene.Activate();
-        Host.Frame();
-        scene.player.GetComponent<Animator>().Play("Run", 0);
-        Tap(scene.readyButton);
-        Host.Frames(50);
-        return scene;
-    }
 }
