@@ -14,6 +14,7 @@ public class MenuTests : GameTest
 
     meDataSerialization.PlayerInfo Info => data.playerData.playerInfo;
     AudioSource Music => GameObject.Find("BackgroundMusic").GetComponent<AudioSource>();
+    AudioSource Click => GameObject.Find("ButtonAudio").GetComponent<AudioSource>();
     bool Shown(string name) => ui[name].activeInHierarchy;
     static List<string> Reported => PlayGamesPlatform.Instance.reportedAchievements;
     static void Load(string scene) { Application.LoadLevel(scene); Host.Frames(3); }
@@ -185,6 +186,7 @@ public class MenuTests : GameTest
         Boot();
         Assert.True(Music.isPlaying && !Music.mute);
         Tap("Options");
+        Assert.True(Click.isPlaying);
         Tap("Music");
         Tap("SFX");
         Assert.True(Music.mute);
@@ -195,6 +197,7 @@ public class MenuTests : GameTest
         Assert.Same(off, ui["SFX"].GetComponent<MeshFilter>().sharedMesh);
         Assert.False(Music.isPlaying);
         Tap("Options");
+        Assert.False(Click.isPlaying); // sound effects off: the buttons click no more
         Tap("Music");
         Assert.True(!Info.isMusicDisabled && Music.isPlaying && !Music.mute);
         Assert.Empty(Host.exceptions);
