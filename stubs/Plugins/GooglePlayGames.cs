@@ -85,23 +85,19 @@ namespace GooglePlayGames.BasicApi
 {
     public enum DataSource { ReadCacheOrNetwork }
 
+    // Saved games are always on here, so the configuration holds nothing.
     public struct PlayGamesClientConfiguration
     {
-        public bool savedGamesEnabled;
-
         public class Builder
         {
-            bool savedGames;
-
             public Builder EnableSavedGames()
             {
-                savedGames = true;
                 return this;
             }
 
             public PlayGamesClientConfiguration Build()
             {
-                return new PlayGamesClientConfiguration { savedGamesEnabled = savedGames };
+                return new PlayGamesClientConfiguration();
             }
         }
     }

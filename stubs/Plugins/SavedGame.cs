@@ -22,30 +22,24 @@ namespace GooglePlayGames.BasicApi.SavedGame
         void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
     }
 
+    // A slot here is only its bytes, so the metadata update holds nothing.
     public struct SavedGameMetadataUpdate
     {
-        public string description;
-        public TimeSpan playedTime;
-
         public class Builder
         {
-            SavedGameMetadataUpdate update;
-
             public Builder WithUpdatedDescription(string description)
             {
-                update.description = description;
                 return this;
             }
 
             public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
             {
-                update.playedTime = playedTime;
                 return this;
             }
 
             public SavedGameMetadataUpdate Build()
             {
-                return update;
+                return new SavedGameMetadataUpdate();
             }
         }
     }
@@ -53,7 +47,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     class SavedGameSlot : ISavedGameMetadata
     {
         public string path;
-        public string description;
     }
 
     class SavedGameFiles : ISavedGameClient
@@ -71,7 +64,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         {
             SavedGameSlot slot = (SavedGameSlot)metadata;
             File.WriteAllBytes(slot.path, updatedBinaryData);
-            slot.description = updateForMetadata.description;
             Debug.Log("SavedGame: wrote " + updatedBinaryData.Length + " bytes to " + Path.GetFileName(slot.path));
             callback(SavedGameRequestStatus.Success, slot);
         }

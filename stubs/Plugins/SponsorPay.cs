@@ -18,10 +18,9 @@ namespace SponsorPay
         public event Action<string> OnInterstitialStatusErrorReceived;
 #pragma warning restore CS0067
 
-        public string Start(string appId, string userId, string securityToken)
+        public void Start(string appId, string userId, string securityToken)
         {
             Debug.Log("SponsorPay: started for app " + appId);
-            return userId;
         }
 
         public void RequestInterstitialAds()

@@ -52,7 +52,6 @@ namespace UnityEngine
 
         // Stored per index (the base layer's weight is always 1); a layer need not exist yet.
         public void SetLayerWeight(int layerIndex, float weight) { weights[layerIndex] = weight; }
-        public float GetLayerWeight(int layerIndex) { float w; return layerIndex == 0 ? 1f : weights.TryGetValue(layerIndex, out w) ? w : 0f; }
 
         static string LayerName(int layer) { return layer == 0 ? "Base Layer" : "Layer" + (layer + 1); }
 

@@ -19,9 +19,8 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int screenWidth = 1280, screenHeight = 720;
-        public static int randomSeed = 0;
         public static readonly List<Exception> exceptions = new List<Exception>();
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
         public static event Action onReset;
 
         // One frame in Unity's order: Start, FixedUpdate steps (each followed by the physics check),
@@ -121,7 +120,7 @@ namespace UnityEngine
             resources.Clear();
             Resources.texts.Clear();
             PlayerPrefs.store.Clear();
-            Random.rng = new System.Random(randomSeed);
+            Random.rng = new System.Random(0);
             Social.Active = new SocialPlatforms.Local();
             screenWidth = 1280;
             screenHeight = 720;

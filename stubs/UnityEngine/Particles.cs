@@ -8,11 +8,7 @@ namespace UnityEngine
         float offset, started = Time.time; // time = offset + (Time.time - started) while playing
 
         public bool isPlaying { get { return playing; } }
-        public float time
-        {
-            get { return playing ? offset + (Time.time - started) : offset; }
-            set { offset = value; started = Time.time; }
-        }
+        public float time { get { return playing ? offset + (Time.time - started) : offset; } }
 
         // Resumes after Pause; after Stop starts from 0.
         public void Play() { if (!playing) { started = Time.time; playing = true; } }

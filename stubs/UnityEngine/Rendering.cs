@@ -32,8 +32,6 @@ namespace UnityEngine
         Material shared;
         bool ownsMaterial;
 
-        public Material sharedMaterial { get { return shared; } set { shared = value; ownsMaterial = false; } }
-
         // Reading gives this renderer its own copy of the shared material, as in Unity.
         public Material material
         {

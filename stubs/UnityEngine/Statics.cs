@@ -49,7 +49,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -86,14 +85,10 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, string> store = new Dictionary<string, string>();
         public static void SetString(string key, string value) => store[key] = value;
-        public static string GetString(string key, string defaultValue = "") => store.TryGetValue(key, out string v) ? v : defaultValue;
-        public static bool HasKey(string key) => store.ContainsKey(key);
-        public static void DeleteAll() => store.Clear();
     }
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
         public override string ToString() => text;

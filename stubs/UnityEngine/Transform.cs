@@ -68,7 +68,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
 
         public void Translate(Vector3 translation) => position += TransformDirection(translation);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(Vector3 eulerAngles) => localRotation = lr * Quaternion.Euler(eulerAngles);
         public void Rotate(Vector3 axis, float angle) => localRotation = lr * Quaternion.AngleAxis(angle, axis);
 

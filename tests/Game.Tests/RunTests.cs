@@ -121,7 +121,7 @@ public class RunTests : GameTest
         Assert.True(scene.movement.jumpTriggered && anim.GetBool("Somersault"));
         anim.Play("Somersault", 0); // the host's transition on the Somersault bool
         float top = 0;
-        for (int i = 0; i < 50; i++) { Host.Frame(); top = Mathf.Max(top, player.position.y); }
+        for (int i = 0; i < 50; i++) { Host.Frame(); top = System.Math.Max(top, player.position.y); }
         Assert.True(top > 3, "the jump never rose: top y " + top);
         // Landed: on the ground surface again, the jump cleared, no longer moving up or down.
         // (Without a physics solver the last drop onto the ground, gravity's part, doesn't happen.)
