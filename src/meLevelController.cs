@@ -152,7 +152,7 @@ bool isPlayerDataUpdated = false;
 
 					if(!activateOnce)
 					{
-						if(!playerProfileData.playerData.playerInfo.isFullVersionUnlocked)
+						if(playerProfileData != null && !playerProfileData.playerData.playerInfo.isFullVersionUnlocked)
 							PlayerPrefs.SetString ("ADallowed","Yes");
 
 						Debug.Log("boss death   1");
@@ -182,7 +182,7 @@ bool isPlayerDataUpdated = false;
 			isPlayerDataUpdated = true;
 			Debug.Log("allowing calling");
 			// Sub level four skips this delayed ad.
-			if(!playerProfileData.playerData.playerInfo.isFullVersionUnlocked && presentSubLevel != SubLevels.SubLevelFour)	
+			if(playerProfileData != null && !playerProfileData.playerData.playerInfo.isFullVersionUnlocked && presentSubLevel != SubLevels.SubLevelFour)	
 			StartCoroutine(Displayad());
 				break;
 			case GameState.BossFight:
@@ -404,7 +404,7 @@ bool isPlayerDataUpdated = false;
 	public void ShowAdLevelFour()
 	{
 		Debug.Log ("call recorded");
-		if (!playerProfileData.playerData.playerInfo.isFullVersionUnlocked) {
+		if (playerProfileData != null && !playerProfileData.playerData.playerInfo.isFullVersionUnlocked) {
 			playerProfileData.ShowFullInterstitialAd ();
 		}
 	}

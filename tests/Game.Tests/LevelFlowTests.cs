@@ -162,10 +162,11 @@ public class LevelFlowTests : GameTest
         Assert.Empty(Host.exceptions);
     }
 
-    static LevelScene RunToTheEnd()
+    static LevelScene RunToTheEnd(Action<LevelScene> extras = null)
     {
         return Run(s =>
         {
+            if (extras != null) extras(s);
             GameObject end = s.Root("EndOfLevel", new Vector3(20, 0.5f, 0));
             end.AddComponent<BoxCollider>().isTrigger = true;
             end.AddComponent<meEndOfLevelTrigger>();
@@ -256,5 +257,33 @@ public class LevelFlowTests : GameTest
         Host.Frames(30);
         Assert.Equal(new[] { "PoisonousPootna_1" }, loads);
         Assert.Empty(Host.exceptions);
+    }
+
+    // A level scene started on its own, without the first scene's player data: the level comes from the inspector.
+    static void WithoutPlayerData(LevelScene scene)
+    {
+        scene.level.presentLevel = meGameControllerBase.GameLevels.PoisonousPootna;
+        UnityEngine.Object.Destroy(scene.playerData.gameObject);
+        Host.Frame();
+    }
+
+    [Fact]
+    public void WithoutPlayerDataTheLevelStillEnds()
+    {
+        LevelScene scene = RunToTheEnd(WithoutPlayerData);
+        Host.Frames(250);
+        Assert.Equal(GS.EndLevel, scene.level.presentGameState);
+        Assert.Equal(scene.level.totalScore.ToString(), ScoreText(scene));
+        Assert.Empty(Host.exceptions);
+    }
+
+    [Fact]
+    public void WithoutPlayerDataRunningOutOfEnergyStillRestarts()
+    {
+        LevelScene scene = Run(WithoutPlayerData);
+        scene.health.healthDecrementFactor = -100;
+        Host.Frames(200);
+        Assert.Empty(Host.exceptions);
+        Assert.Equal(new[] { "PoisonousPootna_1" }, loads);
     }
 }
