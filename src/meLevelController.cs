@@ -93,8 +93,7 @@ public class meLevelController : meGameControllerBase {
 		// Scene names follow "<level>_<sub level number>", so sub level 2 of a level loads "<level
 		// name>_2".
 		meLoadingController.levelTobeLoaded = presentLevel.ToString() + "_" + (int)presentSubLevel;
-		// The Restart state starts this coroutine on every frame, so showad keeps the level-four
-		// ad to one call per scene instance.
+		// showad keeps the level-four ad to one call per scene instance.
 		if (!showad) {
 						showad = true;
 						ShowAdLevelFour ();
@@ -202,7 +201,8 @@ bool isPlayerDataUpdated = false;
 				levelStats.gameObject.SetActive(true);
 			DisplayLevelStatsScreen();
 			}
-			else{
+			else if(!isTransitionStarted){
+			isTransitionStarted = true;
 			StartCoroutine(WaitBeforeFadeInOutStarts());}
 			pauseButton.gameObject.SetActive(false);
 
@@ -218,7 +218,9 @@ bool isPlayerDataUpdated = false;
 			}
 				pauseButton.gameObject.SetActive(false);
 				
-				StartCoroutine(LevelFadeInOutTransition());
+				if(!isTransitionStarted){
+				isTransitionStarted = true;
+				StartCoroutine(LevelFadeInOutTransition());}
 				break;
 			case GameState.ReadyToStartLevel:
 
@@ -391,6 +393,8 @@ bool isPlayerDataUpdated = false;
 	{
 	}
 	bool showad = false;
+	// StopLevel and Restart start the scene reload once, not on every frame.
+	bool isTransitionStarted = false;
 
 	IEnumerator Displayad()
 	{

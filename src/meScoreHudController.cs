@@ -307,14 +307,15 @@ public class meScoreHudController : MonoBehaviour
 
 									
 			// Counting continues while score equals the total, so the last step overshoots and the
-			// else branch clamps it. Example: total 500, score 490, step 16, giving 506 and then
-			// 500.
-			if (score <= levelController.totalScore) {
+			// else branch clamps it and ends the count. Example: total 500, score 490, step 16,
+			// giving 506 and then 500.
+			if (score <= levelController.totalScore && !isCountingCompleted) {
 		
 				StartCoroutine(WaitBeforeIncrement());
 			} else {
 		
 				score  = levelController.totalScore;
+				textMesh.text = score.ToString();
 				isCountingCompleted = true;
 
 				// Until every feather is shown the tag is hidden again on every frame.
