@@ -72,12 +72,12 @@ public override void UpdateAnimation()
 				{
 					if(!animator.IsInTransition(0))
 						{
-							// counter is never reset here, so after the first hit every later hit
-							// ends on its first settled frame.
+							// counter starts over when the hit ends, so every hit waits waitingTime.
 							counter+=Time.deltaTime;
 							
 							if(counter > waitingTime)
 								{
+									counter = 0;
 									animator.SetBool("Hit", false);
 									bossBaseController.presentState = meBossBaseController.CombatState.Idle;	
 								}

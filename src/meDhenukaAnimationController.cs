@@ -90,11 +90,12 @@ public override void UpdateAnimation()
 			}
 		else if(currentBaseState.nameHash == meBossAnimationBase.attackOneState  && !animator.IsInTransition(0))
 				{
-					// counter is never reset here, so after the first waitingTime AttackOne counts
-					// as completed immediately.
+					// counter starts over once AttackOne completes, so every AttackOne waits
+					// waitingTime.
 					counter+=Time.deltaTime;
 					if(counter > waitingTime)
 						{
+							counter = 0;
 							bossBaseController.isAttackOneCompleted = true;
 						}
 				}	

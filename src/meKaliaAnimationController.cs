@@ -69,11 +69,12 @@ public override void UpdateAnimation()
 				{
 					if(!animator.IsInTransition(0))
 						{
-							// counter is never reset, so hits after the first end at once.
+							// counter starts over when the hit ends, so every hit waits waitingTime.
 							counter+=Time.deltaTime;
 							
 							if(counter > waitingTime)
 								{	
+									counter = 0;
 									animator.SetBool("Hit", false);
 									bossBaseController.isAttackOneCompleted = true;
 									bossBaseController.presentState = meBossBaseController.CombatState.Idle;

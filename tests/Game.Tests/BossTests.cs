@@ -20,7 +20,7 @@ public class BossTests : GameTest
     // Sub-level four as held: level in BossFight, boss prefab in Resources, a trigger at the player
     // showing the attacking boss, moral pots, boss health bar, fader, the death scene's end-scene
     // spawner with its end loading screen and continue button.
-    void BuildFight<TBoss, TAnim>(L levelName, Spawn spawnType, Trigger triggerType, int potCount)
+    void BuildFight<TBoss, TAnim>(L levelName, Spawn spawnType, Trigger triggerType, int potCount, System.Action<GameObject> dress = null)
         where TBoss : meBossBaseController where TAnim : meBossAnimationBase
     {
         meLoadingScreen.isTransitionFromLoadingScreen = false; // as the layer controller leaves it
@@ -38,6 +38,7 @@ public class BossTests : GameTest
         if (prefab.AddComponent<TAnim>() is meKaansAnimationController kaans) kaans.weaponObject = LevelScene.Child("Weapon", prefab, Vector3.zero);
         body.AddComponent<BoxCollider>().isTrigger = true;
         body.AddComponent<meBossBodyCollisionHandler>().bossController = boss;
+        dress?.Invoke(prefab); // inspector values a boss's own scripts need
         Host.resources[levelName.ToString()] = prefab;
 
         GameObject spawnGo = scene.Root("BossSpawnController", Vector3.zero);
@@ -201,6 +202,54 @@ public class BossTests : GameTest
         bullet.SetActive(true);
         Host.Frames(10);
         Assert.True(boss.presentState == CS.Hit && !bullet.activeSelf);
+        Assert.Empty(Host.exceptions);
+    }
+
+    [Fact]
+    public void EveryHitOfTheBossWaitsItsTimeBeforeIdle()
+    {
+        BuildFight<meBossAghasur, meAghasurAnimationController>(L.MightySerpantAghasur, Spawn.Boss4, Trigger.Boss4, 1, p =>
+        {
+            p.GetComponent<meBossAghasur>().fireBallPrefab = Host.Prefab("FireBall");
+            p.GetComponent<meAghasurAnimationController>().waitingTime = 0.5f;
+        });
+        meBossBaseController boss = spawner.attackBossInstance.GetComponent<meBossBaseController>();
+        Animator anim = boss.GetComponent<Animator>();
+        Host.Frames(40);
+        for (int i = 0; i < 2; i++)
+        {
+            boss.presentState = CS.Hit; anim.Play("Hit", 0);
+            Host.Frames(10);
+            Assert.Equal(CS.Hit, boss.presentState);
+            Host.Frames(20);
+            Assert.Equal(CS.Idle, boss.presentState);
+            anim.Play("Idle", 0);
+        }
+        Assert.Empty(Host.exceptions);
+    }
+
+    [Fact]
+    public void EveryAttackOfDhenukaWaitsItsTimeBeforeTheBossLeaves()
+    {
+        BuildFight<meBossDhenuka, meDhenukaAnimationController>(L.DhenukatheDonkey, Spawn.Boss5And6, Trigger.Boss5, 1, p =>
+        {
+            meDhenukaAnimationController a = p.GetComponent<meDhenukaAnimationController>();
+            a.dhenukaRootTransform = p.GetComponent<meBossDhenuka>().rootTransform; a.waitingTime = 0.3f;
+        });
+        GameObject boss = spawner.attackBossInstance;
+        Animator anim = boss.GetComponent<Animator>();
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Frames(30); // the idle wait, then AttackOne
+            Assert.Equal(CS.AttackOne, boss.GetComponent<meBossBaseController>().presentState);
+            anim.Play("AttackOne", 0);
+            Host.Frames(10);
+            Assert.True(boss.activeSelf);
+            Host.Frames(10);
+            Assert.False(boss.activeSelf);
+            anim.Play("Idle", 0);
+            GameObject.Find("BossTrigger").SendMessage("OnTriggerEnter", scene.player.GetComponent<Collider>());
+        }
         Assert.Empty(Host.exceptions);
     }
 }
