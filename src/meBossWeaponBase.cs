@@ -78,7 +78,7 @@ public class meBossWeaponBase : MonoBehaviour {
             }
 
                 gameObject.SetActive(false);
-            
+                timeCounter = 0;
         }
 
     }

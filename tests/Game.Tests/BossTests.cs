@@ -252,4 +252,24 @@ public class BossTests : GameTest
         }
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void ABossWeaponShownAgainAfterHittingTheGroundLivesItsFullSpan()
+    {
+        BuildFight<meBossKalia, meKaliaAnimationController>(L.SerpantKingKaaliya, Spawn.Boss5And6, Trigger.Boss6, 1);
+        GameObject weapon = new GameObject("FireBall");
+        weapon.transform.position = new Vector3(-50, 5, 0);
+        weapon.AddComponent<BoxCollider>().isTrigger = true; weapon.AddComponent<Rigidbody>();
+        weapon.AddComponent<meBossWeaponBase>().lifeSpan = 1;
+        Host.Frames(30);
+        weapon.transform.position = new Vector3(-50, 0, 0); // onto the ground
+        Host.Frame();
+        Assert.False(weapon.activeSelf);
+        weapon.transform.position = new Vector3(-50, 5, 0);
+        weapon.SetActive(true);
+        Host.Frames(30);
+        Assert.True(weapon.activeSelf);
+        Host.Frames(25);
+        Assert.False(weapon.activeSelf);
+    }
 }
