@@ -43,7 +43,7 @@ public class meLoadingBossIntroCtrl : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-	    if (continueButton != null)
+	    if (continueButton != null && levelController != null)
 	    {
 	        if (continueButton.GetComponent<meButtonHandler>().PressButton())
 	        {

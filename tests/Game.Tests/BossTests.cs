@@ -272,4 +272,22 @@ public class BossTests : GameTest
         Host.Frames(25);
         Assert.False(weapon.activeSelf);
     }
+
+    [Fact]
+    public void ContinueOnABossIntroWithNoLevelControllerDoesNotThrow()
+    {
+        GameObject cam = new GameObject("MainCamera");
+        cam.tag = "MainCamera"; cam.AddComponent<Camera>();
+        GameObject screen = new GameObject("IntroBossLoading");
+        screen.SetActive(false);
+        meLoadingBossIntroCtrl intro = screen.AddComponent<meLoadingBossIntroCtrl>();
+        intro.listOfBosses = Bosses(screen);
+        GameObject button = intro.continueButton = LevelScene.Child("Continue", screen, new Vector3(0, 0, 5));
+        button.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.1f);
+        button.AddComponent<meButtonHandler>();
+        screen.SetActive(true);
+        Host.Frame();
+        LevelScene.Tap(button);
+        Assert.Empty(Host.exceptions);
+    }
 }
