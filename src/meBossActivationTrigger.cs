@@ -68,9 +68,7 @@ public class meBossActivationTrigger : MonoBehaviour {
     void Start()
     {
         spawnController = bossSpawnController.GetComponent<meBossSpawnController>();
-        // FindObjectOfType returns the component, not a Transform, so this as-cast gives null
-        // unless it is resolved elsewhere.
-        playerTransform = FindObjectOfType(typeof(mePlayerController)) as Transform;
+        playerTransform = (FindObjectOfType(typeof(mePlayerController)) as mePlayerController).transform;
     }
 
     /// <summary>
