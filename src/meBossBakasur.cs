@@ -28,13 +28,13 @@ protected override void Start ()
 
 protected override void Update ()
 	{
-		base.Update();
-		
 		// A paused level skips health updates and floating.
 		if(levelController.presentGameState == meGameControllerBase.GameState.PauseLevel)
 			{
 				return;
 			}
+		
+		base.Update();
 		
 		HealthUpdate();
 
