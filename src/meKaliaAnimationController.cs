@@ -50,10 +50,10 @@ public override void UpdateAnimation()
 			{
 				if(!animator.IsInTransition(0))
 					{
-						// The bite sound replays on every settled frame ComboBite is above 0.01.
+						// The bite sound starts when ComboBite is above 0.01 and plays through.
 						if(animator.GetFloat("ComboBite") > 0.01f)
 							{
-								audSource.Play();
+								if(!audSource.isPlaying) audSource.Play();
 								isComboActionCompleted = true;
 							}	
 					
