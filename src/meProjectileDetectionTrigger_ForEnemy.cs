@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Adds a handler to a static event on each enter and exit and never removes one, so the handler
-/// list grows every time a stone passes.
+/// Keeps one handler of this trigger on a static event while a stone is inside it, and drops it
+/// when the stone leaves or the trigger is destroyed.
 /// </summary>
 public class meProjectileDetectionTrigger_ForEnemy : MonoBehaviour {
 
@@ -23,6 +23,7 @@ public class meProjectileDetectionTrigger_ForEnemy : MonoBehaviour {
 
         meProjectileStone stone         =   collider.gameObject.GetComponent<meProjectileStone>();
         if (stone != null) {
+            meBossAIController.ProjectileDetectionHandler -= IncomingProjectile;
             meBossAIController.ProjectileDetectionHandler += IncomingProjectile;           
         }
     }
@@ -30,7 +31,11 @@ public class meProjectileDetectionTrigger_ForEnemy : MonoBehaviour {
     void OnTriggerExit(Collider collider) {
         meProjectileStone stone = collider.gameObject.GetComponent<meProjectileStone>();
         if (stone != null) {
-            meBossAIController.ProjectileDetectionHandler += ProjectileExit;
+            meBossAIController.ProjectileDetectionHandler -= IncomingProjectile;
         }
+    }
+
+    void OnDestroy() {
+        meBossAIController.ProjectileDetectionHandler -= IncomingProjectile;
     }
 }

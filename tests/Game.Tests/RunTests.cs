@@ -300,4 +300,40 @@ public class RunTests : GameTest
         Assert.Equal(100f, scene.health.playerHealth);
         Assert.Empty(Host.exceptions);
     }
+
+    static int DetectionHandlers()
+    {
+        System.Delegate d = (System.Delegate)typeof(meBossAIController).GetField("ProjectileDetectionHandler",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        return d == null ? 0 : d.GetInvocationList().Length;
+    }
+
+    [Fact]
+    public void AnEnemyDetectionTriggerHoldsOneHandlerWhileAStoneIsInsideAndNoneOnceItLeavesOrIsDestroyed()
+    {
+        int before = DetectionHandlers();
+        GameObject trigger = new GameObject("Detection");
+        trigger.AddComponent<BoxCollider>().isTrigger = true;
+        trigger.AddComponent<meProjectileDetectionTrigger_ForEnemy>();
+        GameObject stone = new GameObject("Stone");
+        stone.transform.position = new Vector3(10, 0, 0);
+        stone.AddComponent<BoxCollider>().isTrigger = true;
+        stone.AddComponent<Rigidbody>();
+        stone.AddComponent<meProjectileStone>().lifeSpan = 100;
+        for (int i = 0; i < 3; i++)
+        {
+            stone.transform.position = Vector3.zero;
+            Host.Frame();
+            Assert.Equal(before + 1, DetectionHandlers());
+            stone.transform.position = new Vector3(10, 0, 0);
+            Host.Frame();
+            Assert.Equal(before, DetectionHandlers());
+        }
+        stone.transform.position = Vector3.zero;
+        Host.Frame();
+        Object.Destroy(trigger);
+        Host.Frame();
+        Assert.Equal(before, DetectionHandlers());
+        Assert.Empty(Host.exceptions);
+    }
 }
