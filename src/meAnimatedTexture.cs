@@ -20,12 +20,13 @@ public class meAnimatedTexture : MonoBehaviour {
 	void Update () {
 		if(!GetComponent<Renderer>().isVisible) return;
 		
+		Vector3[] jittered = new Vector3[vertices.Length];
 		for(int i=0; i<vertices.Length; i++) {
-			// Offsets add onto the stored array, so vertices wander by up to 0.02 in x and 0.01 in
-			// y per frame, while z stays fixed.
-			vertices[i] += new Vector3(Random.Range(-0.02f, 0.02f), Random.Range(-0.01f, 0.01f), 0);  
+			// Offsets start each frame from the stored original vertices, so vertices jitter by up
+			// to 0.02 in x and 0.01 in y around their place, while z stays fixed.
+			jittered[i] = vertices[i] + new Vector3(Random.Range(-0.02f, 0.02f), Random.Range(-0.01f, 0.01f), 0);  
 		}
-		meshObj.vertices = vertices;
+		meshObj.vertices = jittered;
 		meshObj.RecalculateNormals();
 		
 		if(changeEmissiveColor) {

@@ -336,4 +336,22 @@ public class RunTests : GameTest
         Assert.Equal(before, DetectionHandlers());
         Assert.Empty(Host.exceptions);
     }
+
+    static void SeenBy(float z) { GameObject c = new GameObject("Camera"); c.transform.position = new Vector3(0, 0, z); c.AddComponent<Camera>(); }
+
+    [Fact]
+    public void AnAnimatedTextureJittersItsVerticesAroundTheirPlace()
+    {
+        SeenBy(-10);
+        GameObject go = new GameObject("Jitter");
+        Vector3[] start = { Vector3.zero, Vector3.right, Vector3.up };
+        go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = start };
+        go.AddComponent<MeshRenderer>();
+        go.AddComponent<meAnimatedTexture>();
+        Host.Frames(300);
+        Vector3[] now = go.GetComponent<MeshFilter>().mesh.vertices;
+        for (int i = 0; i < start.Length; i++)
+            Assert.True(Mathf.Abs(now[i].x - start[i].x) <= 0.02f && Mathf.Abs(now[i].y - start[i].y) <= 0.01f, "vertex " + i + " at " + now[i]);
+        Assert.Empty(Host.exceptions);
+    }
 }
