@@ -16,7 +16,7 @@ public class meMeshCombineController : MonoBehaviour {
 				continue;
 			}
 			combine[i].mesh = meshFilters[j].sharedMesh;
-			combine[i++].transform = meshFilters[j].transform.worldToLocalMatrix;
+			combine[i++].transform = transform.worldToLocalMatrix * meshFilters[j].transform.localToWorldMatrix;
 			meshFilters[j].gameObject.SetActive(false);
 		}
 		

@@ -354,4 +354,22 @@ public class RunTests : GameTest
             Assert.True(Mathf.Abs(now[i].x - start[i].x) <= 0.02f && Mathf.Abs(now[i].y - start[i].y) <= 0.01f, "vertex " + i + " at " + now[i]);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void CombinedChildMeshesKeepTheirPlaceUnderTheCombiningObject()
+    {
+        GameObject go = new GameObject("Combined");
+        go.SetActive(false);
+        go.transform.position = new Vector3(10, 0, 0);
+        go.AddComponent<meMeshCombineController>();
+        GameObject part = LevelScene.Child("Part", go, new Vector3(1, 2, 0));
+        part.transform.localScale = new Vector3(2, 2, 2);
+        part.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.right } };
+        part.AddComponent<MeshRenderer>();
+        go.SetActive(true);
+        Host.Frame();
+        Vector3 v = go.GetComponent<MeshFilter>().mesh.vertices[0];
+        Assert.True(Vector3.Distance(new Vector3(3, 2, 0), v) < 1e-4f, "vertex at " + v);
+        Assert.Empty(Host.exceptions);
+    }
 }
