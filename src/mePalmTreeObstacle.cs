@@ -15,6 +15,7 @@ public class mePalmTreeObstacle : meObstacleController {
 		
 		base.OnTriggerEnter(obj);
 		
+		if(obj.transform.GetComponent<mePlayerMovementController>() != null)
 		gameObject.transform.parent.gameObject.SetActive(false);
 	}
 }

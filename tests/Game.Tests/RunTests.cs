@@ -372,4 +372,24 @@ public class RunTests : GameTest
         Assert.True(Vector3.Distance(new Vector3(3, 2, 0), v) < 1e-4f, "vertex at " + v);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void APalmTreeGoesOnlyWhenThePlayerRunsIntoIt()
+    {
+        GameObject tree = null;
+        Play(() =>
+        {
+            tree = scene.Root("PalmTree", new Vector3(20, 0.5f, 0));
+            GameObject trunk = LevelScene.Child("Trunk", tree, Vector3.zero);
+            trunk.AddComponent<BoxCollider>().isTrigger = true;
+            mePalmTreeObstacle palm = trunk.AddComponent<mePalmTreeObstacle>();
+            (palm.vfxPrefab = Host.Prefab("PalmVFX")).AddComponent<ParticleSystem>();
+            (palm.sfxPrefab = Host.Prefab("PalmSFX")).AddComponent<AudioSource>();
+            Put<Rigidbody>("Rock", 20, 0.5f);
+        });
+        Assert.True(tree.activeSelf);
+        RunTo(20);
+        Assert.False(tree.activeSelf);
+        Assert.Empty(Host.exceptions);
+    }
 }
