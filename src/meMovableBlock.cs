@@ -23,5 +23,8 @@ public class meMovableBlock : MonoBehaviour {
 		// travel time, e.g. within 200 units for 4 s.
 		if(((playerTransform.position-targetPoint.position).magnitude/50)<timeTakenToDestination)
 		objTransform.position += direction * speed * Time.deltaTime;
+		// A step past the target puts the block back on it, so it stops there.
+		if(Vector3.Dot(targetPoint.position - objTransform.position, direction) < 0)
+		objTransform.position = targetPoint.position;
 	}
 }

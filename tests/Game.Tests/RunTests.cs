@@ -392,4 +392,21 @@ public class RunTests : GameTest
         Assert.False(tree.activeSelf);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void AMovableBlockStopsAtItsTarget()
+    {
+        GameObject target = new GameObject("Target");
+        target.transform.position = new Vector3(5, 0, 0);
+        GameObject go = new GameObject("Block");
+        go.SetActive(false);
+        meMovableBlock block = go.AddComponent<meMovableBlock>();
+        block.targetPoint = target.transform;
+        block.playerTransform = new GameObject("Player").transform;
+        block.speed = 5;
+        go.SetActive(true);
+        Host.Frames(100);
+        Assert.Equal(5f, go.transform.position.x, 3);
+        Assert.Empty(Host.exceptions);
+    }
 }
