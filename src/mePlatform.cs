@@ -17,9 +17,9 @@ public class mePlatform : MonoBehaviour {
 		
 		mePlayerController playerBody = collision.gameObject.GetComponent<mePlayerController>();
 		
-		collisionBody = collision;
-		
 		if(playerBody != null){
+			
+			collisionBody = collision;
 			
 			// Adds the handler again on every player collision, so repeated landings add duplicate
 			// handlers.

@@ -409,4 +409,20 @@ public class RunTests : GameTest
         Assert.Equal(5f, go.transform.position.x, 3);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void APlatformHandsTheCameraThePlayersContactPointThoughAnotherBodyTouchesItInTheSameStep()
+    {
+        Play(() =>
+        {
+            Platform(15, 0.2f);
+            GameObject shadow = LevelScene.Child("Shadow", scene.player, new Vector3(0, -0.7f, 0));
+            shadow.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.2f, 0.6f);
+            shadow.AddComponent<Rigidbody>();
+        });
+        RunTo(13);
+        Host.Frames(150);
+        Assert.Equal(0.1f + 2.5f, cam.position.y, 2);
+        Assert.Empty(Host.exceptions);
+    }
 }
