@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Builds level colliders from a text file in Resources/ColliderTextFiles, one object per line.
@@ -112,11 +113,11 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			string[] splittedStr = line.Split (' ');
 			
 			string stringVal = splittedStr[0];
-			// float.Parse uses the current culture, so on a comma-decimal system values with a dot
-			// will not parse.
-			Vector3 pos = new Vector3(float.Parse(splittedStr[1]), float.Parse (splittedStr[2]), float.Parse (splittedStr[3]));
-			Quaternion rot = new Quaternion(float.Parse(splittedStr[4]), float.Parse (splittedStr[5]), float.Parse (splittedStr[6]),float.Parse (splittedStr[7]));
-			Vector3 scale = new Vector3(float.Parse(splittedStr[8]), float.Parse (splittedStr[9]), float.Parse (splittedStr[10]));
+			// The values are read with the invariant culture, so a dot is the decimal separator on
+			// every system.
+			Vector3 pos = new Vector3(float.Parse(splittedStr[1], CultureInfo.InvariantCulture), float.Parse(splittedStr[2], CultureInfo.InvariantCulture), float.Parse(splittedStr[3], CultureInfo.InvariantCulture));
+			Quaternion rot = new Quaternion(float.Parse(splittedStr[4], CultureInfo.InvariantCulture), float.Parse(splittedStr[5], CultureInfo.InvariantCulture), float.Parse(splittedStr[6], CultureInfo.InvariantCulture),float.Parse(splittedStr[7], CultureInfo.InvariantCulture));
+			Vector3 scale = new Vector3(float.Parse(splittedStr[8], CultureInfo.InvariantCulture), float.Parse(splittedStr[9], CultureInfo.InvariantCulture), float.Parse(splittedStr[10], CultureInfo.InvariantCulture));
 
 			PlaceCollectable(stringVal, pos, rot, scale);
 		} 

@@ -425,4 +425,13 @@ public class RunTests : GameTest
         Assert.Equal(0.1f + 2.5f, cam.position.y, 2);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void ThePlacementFileBuildsItsCollidersOnACommaDecimalSystemToo()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { ThePlacementFileBuildsItsCollidersUnderTheParent(); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+    }
 }
