@@ -36,7 +36,8 @@ public class meCartWheel : meObstacleController {
 
 		if (!GetComponent<Renderer>().isVisible) {
 			GetComponent<AudioSource>().volume = 0;
-			return;
+			// A wheel that has been seen goes on to the branch below that switches it off.
+			if (!isActive) return;
 		}
 		PlayTheAudio ();
 		
