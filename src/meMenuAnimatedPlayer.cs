@@ -40,9 +40,8 @@ public class meMenuAnimatedPlayer : MonoBehaviour {
         {
             if (Input.touchCount == 1 || Input.GetMouseButton(0))
             {
-                // Input.touches[0] is read even when only the mouse is down, so with no touch
-                // there is no element 0.
-                Ray ray = playerCamera.ScreenPointToRay(Input.touches[0].position);
+                // When only the mouse is down, the mouse position is used.
+                Ray ray = playerCamera.ScreenPointToRay(Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition);
                 RaycastHit hit;
 
                 if (GetComponent<Collider>().Raycast(ray, out hit, 1000) && !isPlayerTouched)

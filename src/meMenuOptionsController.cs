@@ -161,14 +161,16 @@ public class meMenuOptionsController : MonoBehaviour
         if (Input.touchCount == 1 || Input.GetMouseButton(0))
         {
             Ray ray;
+            // A mouse press with no touch aims with the mouse position.
+            Vector2 point = Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition;
 
             if (buttonCam != null)
             {
-                ray = buttonCam.ScreenPointToRay(Input.touches[0].position);
+                ray = buttonCam.ScreenPointToRay(point);
             }
             else
             {
-                 ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
+                 ray = Camera.main.ScreenPointToRay(point);
             }
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, 1000))

@@ -32,8 +32,8 @@ public class meMenuPeacockAnimController : MonoBehaviour {
         {
             if (Input.touchCount == 1 || Input.GetMouseButton(0))
             {
-                // Reads touches[0] even on a mouse-only press.
-                Ray ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
+                // A mouse-only press aims with the mouse position.
+                Ray ray = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition);
                 RaycastHit hit;
 
                 if (GetComponent<Collider>().Raycast(ray, out hit, 1000) && !isPeacockTouched)

@@ -84,7 +84,7 @@ public class meScrollManager : MonoBehaviour
 			
 			if (Input.GetMouseButton(0) || Input.touchCount > 0) {   
 
-				Ray touchRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
+				Ray touchRay = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition);
 							
 				RaycastHit hit;
 			

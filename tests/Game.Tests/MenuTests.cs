@@ -388,4 +388,50 @@ public class MenuTests : GameTest
         Assert.True(Shown("Continue"));
         Assert.Empty(Host.exceptions);
     }
+
+    // Holds mouse button 0 (no touch) over a world point's screen point for some frames, then lets go.
+    void MouseClick(Vector3 world, int frames = 2)
+    {
+        Vector3 v = Camera.main.WorldToViewportPoint(world);
+        Host.mousePosition = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
+        Host.mouseButtons[0] = true;
+        Host.Frames(frames);
+        Host.mouseButtons[0] = false;
+        Host.Frames(2);
+    }
+
+    [Fact]
+    public void MouseClickOnAnOptionButtonActs()
+    {
+        Boot();
+        MouseClick(At("Achievement"));
+        Assert.Contains("PlayGamesPlatform: achievements UI", Printed);
+        Assert.Empty(Host.exceptions);
+    }
+
+    [Fact]
+    public void MouseClickMakesTheMenuCharactersActAndDoesNotBreakTheScrollList()
+    {
+        var cam = new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 0, -10);
+        var peacock = Make("Peacock", cam.gameObject, -4, 0);
+        peacock.AddComponent<BoxCollider>();
+        peacock.AddComponent<Animator>().Play("Idle", 0);
+        peacock.AddComponent<meMenuPeacockAnimController>();
+        var player = Make("Player", cam.gameObject, 4, 0);
+        player.AddComponent<BoxCollider>();
+        player.AddComponent<Animator>().Play("Idle", 0);
+        var p = player.AddComponent<meMenuAnimatedPlayer>();
+        p.playerCamera = cam; p.fluteObject = Make("Flute", player);
+        var list = Make("List", cam.gameObject, 0, 0);
+        list.AddComponent<BoxCollider>();
+        list.AddComponent<meScrollManager>();
+        Host.Frame();
+        MouseClick(At("Peacock"), 1);
+        MouseClick(At("Player"), 1);
+        MouseClick(At("List"), 1);
+        Assert.True(peacock.GetComponent<Animator>().GetBool("Dance"));
+        Assert.True(player.GetComponent<Animator>().GetBool("ActiveState"));
+        Assert.Empty(Host.exceptions);
+    }
 }
