@@ -66,7 +66,7 @@ public class meScrollManager : MonoBehaviour
 							isScrollEnabled = true;
 						}
 
-					previousPosition = Input.mousePosition;
+					previousPosition = touch.position;
 
 					break;
 				
