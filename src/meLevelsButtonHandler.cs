@@ -40,7 +40,7 @@ public class meLevelsButtonHandler : MonoBehaviour
     {
         // Each completed goal fills the next feather slot in order, so featherPoolObj needs at
         // least three entries when all three goals are met.
-        if (isSubLevelButtons)
+        if (isSubLevelButtons && playerProfileData != null)
         {
 	    	// The row index comes from the player data's current level, not from this button's
 	    	// levelNumber.

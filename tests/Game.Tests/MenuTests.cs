@@ -434,4 +434,12 @@ public class MenuTests : GameTest
         Assert.True(player.GetComponent<Animator>().GetBool("ActiveState"));
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void SubLevelButtonStartsWithoutPlayerData()
+    {
+        new GameObject("Sub").AddComponent<meLevelsButtonHandler>().isSubLevelButtons = true;
+        Host.Frame();
+        Assert.Empty(Host.exceptions);
+    }
 }
