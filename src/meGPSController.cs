@@ -280,6 +280,9 @@ public class meGPSController {
 			playerData.ByteToObject(local);
 			localData = playerData;
 		}
+		// Every meDataSerialization shares one record, so the local bytes are taken before the
+		// server bytes are read into it.
+		byte[] localBytes = localData.GetByteArray();
 		meDataSerialization serverData ;
 		if (server == null) {
 			serverData = new meDataSerialization();
@@ -287,7 +290,7 @@ public class meGPSController {
 			playerData.ByteToObject(server);
 			serverData = playerData;
 		}
-		byte[] mergeArray = MergeByteArray(localData.GetByteArray(), serverData.GetByteArray());
+		byte[] mergeArray = MergeByteArray(localBytes, serverData.GetByteArray());
 		localData.ByteToObject(mergeArray);
 		return localData.GetByteArray();
 	}

@@ -111,4 +111,18 @@ public class SaveTests : GameTest
         Assert.DoesNotContain(mePlayerData.gpsController.achievement_Collected2000Gems, PlayGamesPlatform.Instance.reportedAchievements);
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void SavedGameConflictKeepsTheLocalProgress()
+    {
+        mePlayerData game = StartGame();
+        game.playerData.playerInfo.isLevelLocked[4] = false;
+        byte[] local = game.playerData.GetByteArray();
+        game.playerData.playerInfo = new meDataSerialization.PlayerInfo();
+        byte[] merged = mePlayerData.gpsController.OnStateConflict(0, local, game.playerData.GetByteArray());
+        game.playerData.playerInfo = new meDataSerialization.PlayerInfo();
+        game.playerData.ByteToObject(merged);
+        Assert.False(game.playerData.playerInfo.isLevelLocked[4]);
+        Assert.Empty(Host.exceptions);
+    }
 }
