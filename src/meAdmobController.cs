@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Kept across scene loads. Each ad type has a loaded flag; a new request is made only while the
-/// flag is false.
+/// Kept across scene loads, one copy only. Each ad type has a loaded flag; a new request is made
+/// only while the flag is false.
 /// </summary>
 public class meAdmobController : MonoBehaviour {
 	private string appId = "YOUR_APP_ID";
@@ -19,9 +19,16 @@ public class meAdmobController : MonoBehaviour {
 	bool downloadStopped =false;
 	private string userId;
 	private bool CourtinRunning;
+	static meAdmobController instance;
 	void Awake()
 	{	
-		// Any copy in a later scene also persists, so more than one can exist.
+		// Only the first copy persists; a copy from a scene loaded again goes before it starts.
+		if (instance != null) {
+			enabled = false;
+			Destroy(this.gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad(this.gameObject);
 	}
 	

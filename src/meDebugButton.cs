@@ -6,9 +6,17 @@ public class meDebugButton : MonoBehaviour {
 	AudioSource source;
 	
 	meLoadingScreen loadingScreen;
+	static meDebugButton instance;
 
 	void Awake() {
-		// The object survives scene loads, so the looping music carries across levels.
+		// The object survives scene loads, so the looping music carries across levels; a copy
+		// from a scene loaded again goes before it starts.
+		if (instance != null) {
+			enabled = false;
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad(this);
 	}
 	void Start () {

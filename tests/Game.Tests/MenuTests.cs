@@ -442,4 +442,20 @@ public class MenuTests : GameTest
         Host.Frame();
         Assert.Empty(Host.exceptions);
     }
+
+    [Fact]
+    public void LoadingTheFirstSceneAgainKeepsOneAdControllerAndOneMusic()
+    {
+        Host.sceneLoaded = _ =>
+        {
+            new GameObject("AdmobController").AddComponent<meAdmobController>();
+            new GameObject("BackgroundMusic").AddComponent<meDebugButton>();
+        };
+        Load("First");
+        Load("First");
+        Assert.Single(Object.FindObjectsOfType<meAdmobController>());
+        Assert.Single(Object.FindObjectsOfType<AudioSource>());
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Printed, "SponsorPay: started"));
+        Assert.Empty(Host.exceptions);
+    }
 }
