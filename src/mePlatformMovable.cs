@@ -59,9 +59,8 @@ public class mePlatformMovable : MonoBehaviour {
 				// Rounding the distance makes anything under 0.5 count as arrived, so a fast
 				// platform can step past that zone.
 				if(Mathf.Round((endPoint.position - platformTransform.position).magnitude) != 0){
-					// Translate uses local space by default, so a rotated platform moves off the
-					// world-space direction.
-					platformTransform.Translate(speed * directionToEndPoint * Time.deltaTime);
+					// The directions are in world space, so the step is added to the world position.
+					platformTransform.position += speed * directionToEndPoint * Time.deltaTime;
 				}	
 			}
 			
@@ -72,7 +71,7 @@ public class mePlatformMovable : MonoBehaviour {
 		
 		case Movement.EndPoint :
 			if(Mathf.Round((endPoint.position - platformTransform.position).magnitude) != 0){
-				platformTransform.Translate(speed * directionToEndPoint * Time.deltaTime);
+				platformTransform.position += speed * directionToEndPoint * Time.deltaTime;
 			}
 			else {
 				presentMovement = Movement.StartPoint;
@@ -82,7 +81,7 @@ public class mePlatformMovable : MonoBehaviour {
 			
 		case Movement.StartPoint :
 			if(Mathf.Round((startPoint.position - platformTransform.position).magnitude) != 0){
-				platformTransform.Translate(speed * directionToStartPoint * Time.deltaTime);
+				platformTransform.position += speed * directionToStartPoint * Time.deltaTime;
 			}
 			else {
 				presentMovement = Movement.EndPoint;

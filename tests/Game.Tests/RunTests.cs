@@ -434,4 +434,26 @@ public class RunTests : GameTest
         try { ThePlacementFileBuildsItsCollidersUnderTheParent(); }
         finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
     }
+
+    [Fact]
+    public void AMovablePlatformOnARotatedTransformKeepsToItsPathAndTurnsAtTheEnd()
+    {
+        Transform moving = null;
+        Play(() =>
+        {
+            GameObject go = scene.Root("MovablePlatform", new Vector3(0, 3, 0));
+            go.transform.rotation = Quaternion.Euler(0, 0, 90);
+            mePlatformMovable platform = go.AddComponent<mePlatformMovable>();
+            platform.platformTransform = moving = go.transform;
+            platform.rendererMesh = go.AddComponent<MeshRenderer>();
+            platform.startPoint = scene.Root("Start", new Vector3(0, 3, 0)).transform;
+            platform.endPoint = scene.Root("End", new Vector3(4, 3, 0)).transform;
+            platform.speed = 5;
+        }, tapReady: false);
+        float farthest = 0;
+        for (int i = 0; i < 60; i++) { Host.Frame(); farthest = System.Math.Max(farthest, moving.position.x); }
+        Assert.True(farthest > 3.4f, "farthest x " + farthest);
+        Assert.True(moving.position.x < farthest);
+        Assert.Equal(3f, moving.position.y, 3);
+    }
 }
