@@ -32,8 +32,9 @@ public class mePlayerHealth : MonoBehaviour
     {
         if (playerHealthHandler !=null)
         {
-            // With several subscribers only the last handler's return value is added.
-            playerHealth+=playerHealthHandler();
+            // Every subscriber's value is added, kept within 100 like any other change.
+            foreach (UpdatePlayerHealthDelegate handler in playerHealthHandler.GetInvocationList())
+                UpdatePlayerHealth(handler());
             // Removing the invocation list from itself empties the event, so each subscribed value
             // is added once only.
             playerHealthHandler-=playerHealthHandler;

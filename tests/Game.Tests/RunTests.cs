@@ -456,4 +456,14 @@ public class RunTests : GameTest
         Assert.True(moving.position.x < farthest);
         Assert.Equal(3f, moving.position.y, 3);
     }
+
+    [Fact]
+    public void AHealthHandlerNearFullHealthStopsAtAHundred()
+    {
+        Play();
+        mePlayerHealth.playerHealthHandler += () => 30;
+        Host.Frame();
+        Assert.Equal(100f, scene.health.playerHealth);
+        Assert.Equal(100, scene.level.playerHealth);
+    }
 }
