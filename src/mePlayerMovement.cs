@@ -105,7 +105,7 @@ public class mePlayerMovement : MonoBehaviour
 				}
 				else
 				{
-					PlayerMovement();
+					BossFightPlayerUpdate();
 				}
             break;
 		}

@@ -466,4 +466,17 @@ public class RunTests : GameTest
         Assert.Equal(100f, scene.health.playerHealth);
         Assert.Equal(100, scene.level.playerHealth);
     }
+
+    [Fact]
+    public void InTheBossFightTheOlderMovementWidensTheViewportBack()
+    {
+        mePlayerMovement movement = null;
+        Play(() => movement = scene.player.AddComponent<mePlayerMovement>());
+        scene.camera.rect = new Rect(0.35f, 0, 0.35f, 1); // as the start viewport trigger leaves it
+        scene.level.presentGameState = L.GameState.BossFight;
+        movement.bossFightTrigger = true;
+        Host.Frames(20);
+        Assert.Equal(0f, scene.camera.rect.x, 3);
+        Assert.Equal(1f, scene.camera.rect.width, 3);
+    }
 }
