@@ -418,8 +418,8 @@ public class mePlayerMovementController : MonoBehaviour {
 		rayHorizontal               =       new Ray(currentPosition + new Vector3(0, 5, 0), Vector3.right);
 
         // The ray reaches only this step's fall plus the clearance, so ground further down is
-        // ignored.
-        if (Physics.Raycast(rayVertical, out verticalHit, Mathf.Abs(deltaY) + minimumOffset, collisionMask)) {
+        // ignored; an upward step is left as it is.
+        if (deltaY < 0 && Physics.Raycast(rayVertical, out verticalHit, Mathf.Abs(deltaY) + minimumOffset, collisionMask)) {
 
             float       distanceToGround    = Vector3.Distance(rayVertical.origin, verticalHit.point);
             
@@ -461,9 +461,9 @@ public class mePlayerMovementController : MonoBehaviour {
             Debug.DrawRay(rayVertical.origin, rayVertical.direction, Color.red);
 
             meSurface surface = verticalHit.collider.gameObject.GetComponent<meSurface>();
-            // Set even when the hit has no meSurface, so surfaceObject can be null at that point.
-            surfaceObject = surface;
+            // A hit with no meSurface keeps the last surface and its type.
             if (surface != null) {
+                surfaceObject           = surface;
                 surfaceType             = surface.presentSurface;
                 isGrounded              = true;
             }

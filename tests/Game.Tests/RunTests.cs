@@ -479,4 +479,30 @@ public class RunTests : GameTest
         Assert.Equal(0f, scene.camera.rect.x, 3);
         Assert.Equal(1f, scene.camera.rect.width, 3);
     }
+
+    [Fact]
+    public void AJumpFromTheGroundRises()
+    {
+        Play();
+        Swipe(60);
+        anim.Play("Somersault", 0);
+        Host.Frames(10);
+        Assert.True(player.position.y > 1, "y " + player.position.y);
+    }
+
+    [Fact]
+    public void RunningFromAMovablePlatformOntoAColliderWithoutSurfaceGoesOn()
+    {
+        Play(() =>
+        {
+            GameObject movable = scene.Root("MovablePlatform", new Vector3(10, -0.45f, 0));
+            GameObject plain = scene.Root("Plain", new Vector3(14, -0.45f, 0));
+            movable.layer = plain.layer = LevelScene.GroundLayer;
+            movable.AddComponent<BoxCollider>().size = plain.AddComponent<BoxCollider>().size = new Vector3(4, 1, 10);
+            movable.AddComponent<meSurface>().presentSurface = meSurface.TypeofSurface.PlatformMovable;
+        });
+        RunTo(20);
+        Assert.True(player.position.x >= 20, "x " + player.position.x);
+        Assert.Empty(Host.exceptions);
+    }
 }
