@@ -49,6 +49,8 @@ public class meTouchTracker : MonoBehaviour {
 				Touch touch = Input.touches[i];
 				switch (touch.phase){
 				case TouchPhase.Began:
+					// Only a right-half touch starts a swipe; a left-half finger leaves it alone.
+					if(touch.position.x < (Screen.width/2)) break;
 					swipeType = SwipeDirection.None;
 					triggerSwipe = true;
 					startTouchPos = touch.position;
@@ -96,10 +98,13 @@ public class meTouchTracker : MonoBehaviour {
 					}
 					break;
 				case TouchPhase.Ended:
-					// These per-touch latches reset when a finger lifts.
-					touchedOnce = false;
-					JumpOnce = false;
-					startTouchPos = Vector2.zero;
+					// Each half's latches reset when a finger lifts on that half.
+					if(touch.position.x < (Screen.width/2)) {
+						touchedOnce = false;
+					} else {
+						JumpOnce = false;
+						startTouchPos = Vector2.zero;
+					}
 					break;
 				}
 			}

@@ -505,4 +505,27 @@ public class RunTests : GameTest
         Assert.True(player.position.x >= 20, "x " + player.position.x);
         Assert.Empty(Host.exceptions);
     }
+
+    static void Fingers(params Touch[] touches) { Host.touches.Clear(); Host.touches.AddRange(touches); Host.Frame(); }
+    static Touch Finger(float x, float y, TouchPhase phase) { return new Touch { position = new Vector2(Screen.width * x, y), phase = phase, deltaPosition = new Vector2(0, 60) }; }
+
+    [Fact]
+    public void ARightHalfSwipeJumpsWhileALeftFingerIsPressedOrLifted()
+    {
+        Play();
+        meTouchTracker tracker = Object.FindObjectOfType<meTouchTracker>();
+        // Pressed: the left finger comes down after the swipe began.
+        Fingers(Finger(0.75f, 300, TouchPhase.Began));
+        Fingers(Finger(0.75f, 310, TouchPhase.Moved), Finger(0.25f, 300, TouchPhase.Began));
+        Fingers(Finger(0.25f, 300, TouchPhase.Stationary), Finger(0.75f, 430, TouchPhase.Moved));
+        Assert.Equal(meTouchTracker.InputState.Jump, tracker.presentInputState);
+        Fingers(Finger(0.25f, 300, TouchPhase.Ended), Finger(0.75f, 430, TouchPhase.Ended));
+        Fingers();
+        // Lifted: the left finger, held to fire, lifts as the swipe begins.
+        Fingers(Finger(0.25f, 300, TouchPhase.Began));
+        Fingers(Finger(0.25f, 300, TouchPhase.Stationary), Finger(0.75f, 300, TouchPhase.Began));
+        Fingers(Finger(0.25f, 300, TouchPhase.Ended), Finger(0.75f, 310, TouchPhase.Moved));
+        Fingers(Finger(0.75f, 430, TouchPhase.Moved));
+        Assert.Equal(meTouchTracker.InputState.Jump, tracker.presentInputState);
+    }
 }
