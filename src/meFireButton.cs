@@ -51,7 +51,7 @@ public class meFireButton : MonoBehaviour {
 	void Update () {
 #if UNITY_ANDROID
 		if(Input.touchCount == 1 || Input.GetMouseButtonDown(0)) {
-			Ray ray = guiCamera.ScreenPointToRay(Input.touches[0].position);
+			Ray ray = guiCamera.ScreenPointToRay(Input.touchCount > 0 ? (Vector3)Input.touches[0].position : Input.mousePosition);
 			RaycastHit hit;
 			if(GetComponent<Collider>().Raycast(ray, out hit, 1000.0f)) {
 				if(!touchedOnce && !isPressed) {

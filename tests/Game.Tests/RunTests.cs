@@ -528,4 +528,22 @@ public class RunTests : GameTest
         Fingers(Finger(0.75f, 430, TouchPhase.Moved));
         Assert.Equal(meTouchTracker.InputState.Jump, tracker.presentInputState);
     }
+
+    [Fact]
+    public void TheFireButtonTakesAMouseClickWithNoTouch()
+    {
+        meFireButton button = null;
+        Play(() =>
+        {
+            button = LevelScene.Child("FireButton", scene.camera.gameObject, new Vector3(0, -1.5f, 5)).AddComponent<meFireButton>();
+            button.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.1f);
+            button.guiCamera = scene.camera;
+        }, tapReady: false);
+        Host.mousePosition = LevelScene.ScreenPoint(button.transform.position);
+        Host.mouseButtons[0] = true;
+        Host.Frame();
+        Assert.True(button.isPressed);
+        Assert.Equal(meTouchTracker.InputState.Fire, Object.FindObjectOfType<meTouchTracker>().presentInputState);
+        Assert.Empty(Host.exceptions);
+    }
 }
