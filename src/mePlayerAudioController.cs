@@ -43,12 +43,8 @@ public class mePlayerAudioController : MonoBehaviour {
     }
     void LateUpdate()
     {
-        // timeElapsed only counts while a collectable combo is running, measuring the gap between
-        // pickups.
-        if (counter > 0)
-        {
-            timeElapsed += Time.deltaTime;
-        }
+        // timeElapsed measures the gap between pickups, also after the chain restarted at clip 0.
+        timeElapsed += Time.deltaTime;
 	}
 
     
