@@ -92,7 +92,6 @@ public class meGPSController {
 					}
 				}
 			});
-			isWaitingForAuthentication= false;
 		}	
 	}
 	
