@@ -20,7 +20,7 @@ protected override void Start ()
 		
 		// One fireball is made up front and reused for every throw, hidden until an attack shows
 		// it.
-		fireball = Instantiate(fireBallPrefab) as GameObject;
+		fireball = Instantiate(fireBallPrefab);
 		fireball.SetActive(false);
 		primaryThrowObject = fireball;
 	}

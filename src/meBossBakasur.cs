@@ -21,7 +21,7 @@ protected override void Start ()
 		presentBossType = BossDifficultyType.Easy;
 		bakasurTransform = transform;
 		// Single reused fireball, hidden until Attack shows it.
-		fireball = Instantiate(fireBallPrefab) as GameObject;
+		fireball = Instantiate(fireBallPrefab);
 		fireball.SetActive(false);
 		primaryThrowObject = fireball;
 	}

@@ -15,7 +15,7 @@ public float currentAngle;
 protected override void Start ()
 	{
 		base.Start();
-		treeImpactVFX = Instantiate(treeImpactVFXObj) as ParticleSystem;
+		treeImpactVFX = Instantiate(treeImpactVFXObj);
 		// Made at start and hidden until the tree lands; the 5-unit lift is overwritten when it
 		// plays.
 		treeImpactVFX.gameObject.transform.position = triggerPositionVFX.position+new Vector3(0.0f, 5.0f, 0.0f);

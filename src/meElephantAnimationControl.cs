@@ -10,7 +10,7 @@ protected override void Start ()
 	{
 		base.Start();
 		localTransform = transform;
-		vfxObject = Instantiate(vfxPrefab) as GameObject;
+		vfxObject = Instantiate(vfxPrefab);
 		vfxObject.transform.position = transform.position;
 		vfxObject.SetActive(false);
 	}

@@ -43,13 +43,13 @@ public class meObstacleController : MonoBehaviour {
 		
 		// vfxPrefab and sfxPrefab must both be assigned, since Start uses their instances without
 		// null checks.
-		obstacleVFX = Instantiate(vfxPrefab) as GameObject;
+		obstacleVFX = Instantiate(vfxPrefab);
 
 		obstacleVFX.transform.position = transform.position;
 		
 		obstacleVFX.SetActive(false);
 		
-		GameObject sfxInstance = Instantiate(sfxPrefab) as GameObject;
+		GameObject sfxInstance = Instantiate(sfxPrefab);
 		sfxInstance.transform.position = transform.position;
 		
 		audioSrc = sfxInstance.GetComponent<AudioSource>();

@@ -29,7 +29,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 		
 		switch(type){
 		case "UpperGrid" :
-			GameObject inst = Instantiate(upperGrid) as GameObject;
+			GameObject inst = Instantiate(upperGrid);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -39,7 +39,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "LowerGrid" :
-			inst = Instantiate(lowerGrid) as GameObject;
+			inst = Instantiate(lowerGrid);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -49,7 +49,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "SlopeDown" :
-			inst = Instantiate(slopeDown) as GameObject;
+			inst = Instantiate(slopeDown);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -59,7 +59,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "SlopeUp" :
-			inst = Instantiate(slopeUp) as GameObject;
+			inst = Instantiate(slopeUp);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -69,7 +69,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "UpperPadding" :
-			inst = Instantiate(upperPadding) as GameObject;
+			inst = Instantiate(upperPadding);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -79,7 +79,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "LowerPadding" :
-			inst = Instantiate(lowerPadding) as GameObject;
+			inst = Instantiate(lowerPadding);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;
@@ -89,7 +89,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			break;
 			
 		case "Ground" :
-			inst = Instantiate(ground) as GameObject;
+			inst = Instantiate(ground);
 			
 			inst.transform.parent = parent;
 			inst.transform.localPosition = pos;

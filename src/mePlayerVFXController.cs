@@ -49,7 +49,7 @@ public class mePlayerVFXController : MonoBehaviour {
 		// entries as particlePool, in the same order as TypeOfParticle.
 		particleGroup 				= new ParticleSystem[particlePool.Length];
 		for(int count =0; count < particlePool.Length; count++) {
-			particleGroup[count]	=	(ParticleSystem)Instantiate(particlePool[count]);
+			particleGroup[count]	=	Instantiate(particlePool[count]);
 			particleGroup[count].transform.position = triggerPoint[count].transform.position;
 			particleGroup[count].transform.gameObject.SetActive(false);
 		}

@@ -33,7 +33,7 @@ public class meProceduralController : MonoBehaviour {
 		
 		if(!calledOnce){
 			
-			GameObject obj = Instantiate(objToInstantiate) as GameObject;
+			GameObject obj = Instantiate(objToInstantiate);
 			
 			nextPosition = objToInstantiate.transform.position;
 			

@@ -17,7 +17,7 @@ public class meProjectile : MonoBehaviour {
     public virtual void Fire() {
         // Does nothing when no prefab has been assigned.
         if(typeOfProjectile != null) {
-            GameObject projectile = (GameObject)Instantiate(typeOfProjectile);
+            GameObject projectile = Instantiate(typeOfProjectile);
             projectile.transform.position       = transform.position;
             projectile.transform.rotation       = Quaternion.identity;
         }

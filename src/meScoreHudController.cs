@@ -77,7 +77,7 @@ public class meScoreHudController : MonoBehaviour
 			// need at least three.
 			for(int i=0; i < particlePool.Count; i++) {
 
-				GameObject particle = (GameObject)Instantiate(particleSparkle);
+				GameObject particle = Instantiate(particleSparkle);
 				
 				particlePool[i] = particle;
 
