@@ -19,7 +19,6 @@ protected override void Start ()
 void OnTriggerStay(Collider collider)
 	{
 		mePlayerMovementController player = collider.GetComponent<mePlayerMovementController>();
-		mePlayerAnimationControl anim = collider.transform.GetComponent<mePlayerAnimationControl>();
 	
 		if(player != null)
 			{

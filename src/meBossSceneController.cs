@@ -11,7 +11,6 @@ public class meBossSceneController : MonoBehaviour {
     void Awake()
     {
         levelController = GameObject.Find("LevelController").GetComponent<meLevelController>();
-        string levelState = levelController.presentLevel.ToString();
         bossController = FindObjectOfType(typeof(meBossBaseController)) as meBossBaseController;
      
 

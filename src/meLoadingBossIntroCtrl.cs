@@ -27,14 +27,12 @@ public class meLoadingBossIntroCtrl : MonoBehaviour
             {
                 // Level numbers are used as direct indices, so listOfBosses must follow the level
                 // enum order.
-                int ctr = meLoadingController.levelNumberTobeLoaded;
-                listOfBosses[ctr].SetActive(true);
+                listOfBosses[meLoadingController.levelNumberTobeLoaded].SetActive(true);
             }
         }
         else if (levelController != null)
         {
-            int ctr = (int) levelController.presentLevel;
-            listOfBosses[ctr].SetActive(true);
+            listOfBosses[(int) levelController.presentLevel].SetActive(true);
         }
 
         playerProfileData = (mePlayerData)FindObjectOfType(typeof(mePlayerData));

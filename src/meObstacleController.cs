@@ -79,7 +79,6 @@ public class meObstacleController : MonoBehaviour {
 	
 	protected virtual void OnTriggerEnter(Collider obj){
 		mePlayerMovementController playerMovementScript = obj.transform.GetComponent<mePlayerMovementController>();
-		mePlayerAnimationControl playerAnimControl = obj.transform.GetComponent<mePlayerAnimationControl>();
 		
 		// Poison fume is skipped here because it damages over time in its own trigger methods
 		// instead.

@@ -23,7 +23,6 @@ public class mePoisonFume : meObstacleController {
 	void OnTriggerStay(Collider collider){
 		
 		mePlayerMovementController playerMovementScript = collider.GetComponent<mePlayerMovementController>();
-		mePlayerAnimationControl playerAnimControl = collider.transform.GetComponent<mePlayerAnimationControl>();
 		
 		if(playerMovementScript != null){
 			

@@ -77,9 +77,7 @@ public class meScoreHudController : MonoBehaviour
 			// need at least three.
 			for(int i=0; i < particlePool.Count; i++) {
 
-				GameObject particle = Instantiate(particleSparkle);
-				
-				particlePool[i] = particle;
+				particlePool[i] = Instantiate(particleSparkle);
 
 				particlePool[i].SetActive(false);
 			}
@@ -141,9 +139,7 @@ public class meScoreHudController : MonoBehaviour
 		private bool CheckFeatherScalingCompletion(GameObject obj, int value)
 		{	
 			
-			bool result = ReduceFeatherScale(obj, value);			
-
-			return result;
+			return ReduceFeatherScale(obj, value);
 		}
 
 		/// <summary>
