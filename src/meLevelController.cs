@@ -319,7 +319,7 @@ bool isPlayerDataUpdated = false;
 
 		if (totalScores > playerProfileData.playerData.playerInfo.previousLevelScore [0, 0]) {
 			playerProfileData.playerData.playerInfo.previousLevelScore [0, 0] = totalScores;
-			mePlayerData.gpsController.PostToLeaderBoard(totalScores,"YOUR_LEADERBOARD_ID");
+			mePlayerData.gpsController.PostToLeaderBoard(totalScores,mePlayerData.gpsController.leaderBoardID);
 		}
 
 			playerProfileData.SaveDataToCloud ();

@@ -211,7 +211,7 @@ public class mePlayerAnimationControl : meBaseCharacterAnimationController
                 if (presentState == CharacterAnimationStates.StopSlide)
                 {
                     animator.SetBool("Slide", false);
-                    vfxController.StopVFX(0);
+                    vfxController.StopVFX((int)mePlayerVFXController.TypeOfParticle.Dust);
                     // Restores the upright capsule that the Slide case in ActivateAnimation
                     // tilted.
                     capsuleCollider.direction = 1;

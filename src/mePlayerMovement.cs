@@ -114,11 +114,11 @@ public class mePlayerMovement : MonoBehaviour
 	//sliding action in coroutine
 	IEnumerator SlideDown (float time)
     {
-		vfxController.PlayDustVFX(0);
+		vfxController.PlayDustVFX((int)mePlayerVFXController.TypeOfParticle.Dust);
 		animationController.presentState = meBaseCharacterAnimationController.CharacterAnimationStates.Slide;
 		isPlayerSliding = true;
 		yield return new WaitForSeconds (time);
-		vfxController.StopVFX(0);
+		vfxController.StopVFX((int)mePlayerVFXController.TypeOfParticle.Dust);
 		animationController.presentState = meBaseCharacterAnimationController.CharacterAnimationStates.StopSlide;
 		playerController.playerSubState = meCharacterBase.CharacterSubState.None;
 		isPlayerSliding = false;
