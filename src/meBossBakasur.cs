@@ -71,8 +71,8 @@ public override void Attack(AttackType type)
 				Vector3 dir = targetPoint.position-fireEmitter.transform.position;
 				// Distance to the target divided by playerTimeToTarget, used as the fireball speed
 				// so it covers that distance in about playerTimeToTarget seconds.
-				float timetoreachTarget = ((targetPoint.position-bossTransform.position).magnitude)/playerTimeToTarget;
-				fireball.GetComponent<meBossWeaponBase>().speed = timetoreachTarget;
+				float speedToReachTarget = ((targetPoint.position-bossTransform.position).magnitude)/playerTimeToTarget;
+				fireball.GetComponent<meBossWeaponBase>().speed = speedToReachTarget;
 				dir.Normalize();
 				fireball.GetComponent<meBossWeaponBase>().direction = dir;
 				

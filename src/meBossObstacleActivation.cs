@@ -9,9 +9,9 @@ public class meBossObstacleActivation : MonoBehaviour {
     /// </summary>
     private void OnTriggerEnter(Collider collider)
     {
-        meBossWeaponBase obstacle = collider.gameObject.GetComponent<meBossWeaponBase>();
+        meBossWeaponBase weapon = collider.gameObject.GetComponent<meBossWeaponBase>();
 
-        if(obstacle != null)
+        if(weapon != null)
         {
             collider.gameObject.SetActive(false);
 

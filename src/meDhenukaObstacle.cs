@@ -29,9 +29,9 @@ protected override void OnTriggerEnter(Collider obj)
 	{
 		base.OnTriggerEnter(obj);
 		
-		meBossBodyCollisionHandler player = obj.gameObject.GetComponent<meBossBodyCollisionHandler>();
+		meBossBodyCollisionHandler bossBody = obj.gameObject.GetComponent<meBossBodyCollisionHandler>();
 		
-		if(player != null)
+		if(bossBody != null)
 			{
 				activeFallSequence = true;
 			}	

@@ -5,8 +5,8 @@ public class meMeshCombineController : MonoBehaviour {
 	public Material mat;
 	void Start () {
 		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
-		MeshRenderer meshFilter = GetComponentInChildren<MeshRenderer>();
-		Material material = meshFilter.material;
+		MeshRenderer meshRenderer = GetComponentInChildren<MeshRenderer>();
+		Material material = meshRenderer.material;
 		// GetComponentsInChildren includes this object's own MeshFilter, hence one slot fewer.
 		CombineInstance[] combine = new CombineInstance[meshFilters.Length-1];
 		

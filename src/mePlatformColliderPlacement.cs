@@ -25,7 +25,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 	/// Makes the prefab named by type as a child of parent with the given local transform. Any
 	/// other type name is ignored.
 	/// </summary>
-	void PlaceCollectable(string type, Vector3 pos, Quaternion rot, Vector3 scale){
+	void PlaceCollider(string type, Vector3 pos, Quaternion rot, Vector3 scale){
 		
 		switch(type){
 		case "UpperGrid" :
@@ -119,7 +119,7 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 			Quaternion rot = new Quaternion(float.Parse(splittedStr[4], CultureInfo.InvariantCulture), float.Parse(splittedStr[5], CultureInfo.InvariantCulture), float.Parse(splittedStr[6], CultureInfo.InvariantCulture),float.Parse(splittedStr[7], CultureInfo.InvariantCulture));
 			Vector3 scale = new Vector3(float.Parse(splittedStr[8], CultureInfo.InvariantCulture), float.Parse(splittedStr[9], CultureInfo.InvariantCulture), float.Parse(splittedStr[10], CultureInfo.InvariantCulture));
 
-			PlaceCollectable(stringVal, pos, rot, scale);
+			PlaceCollider(stringVal, pos, rot, scale);
 		} 
 	}
 }

@@ -134,13 +134,13 @@ public class mePlayerController : meCharacterBase
 
     void OnTriggerEnter(Collider collider)
     {
-        GameObject gameObject= collider.gameObject;
+        GameObject collidedObj= collider.gameObject;
 
         // The trigger is matched by component type in this order, so an object carrying several
         // such components is handled only by the first match.
-        if (gameObject.GetComponent<meCollectableController>() != null)
+        if (collidedObj.GetComponent<meCollectableController>() != null)
         {
-            if (gameObject.GetComponent<meCollectableController>() != null)
+            if (collidedObj.GetComponent<meCollectableController>() != null)
             {
                 meCollectableController temp = collider.gameObject.GetComponent<meCollectableController>();
                 // eneryGainRate is added directly, so a collectable with a negative rate would
@@ -154,32 +154,32 @@ public class mePlayerController : meCharacterBase
                 levelController.numberOfGemsCollected++;
             }
         }
-        else if (gameObject.gameObject.GetComponent<meObstacleController>() != null)
+        else if (collidedObj.gameObject.GetComponent<meObstacleController>() != null)
         {
-            meObstacleController temp = gameObject.gameObject.GetComponent<meObstacleController>();
+            meObstacleController temp = collidedObj.gameObject.GetComponent<meObstacleController>();
             playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp.damageRate);
             CollideImpact();
         }
-        else if (gameObject.GetComponent<meEndOfGameTrigger>() != null)
+        else if (collidedObj.GetComponent<meEndOfGameTrigger>() != null)
         {
            
             levelController.presentGameState = meGameControllerBase.GameState.Restart;
 
         }
-        else if (gameObject.GetComponent<meEnemyController>() != null)
+        else if (collidedObj.GetComponent<meEnemyController>() != null)
         {
-             meEnemyController temp = gameObject.GetComponent<meEnemyController>();
+             meEnemyController temp = collidedObj.GetComponent<meEnemyController>();
              playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp.damageRate);
              CollideImpact();
             
         }
-        else if (gameObject.GetComponent<meBossWeaponBase>() != null)
+        else if (collidedObj.GetComponent<meBossWeaponBase>() != null)
         {
-            float temp = gameObject.GetComponent<meBossWeaponBase>().damageRate;
+            float temp = collidedObj.GetComponent<meBossWeaponBase>().damageRate;
             playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp);
             CollideImpact();
         }
-        else if (gameObject.GetComponent<meMoralController>() != null)
+        else if (collidedObj.GetComponent<meMoralController>() != null)
         {
             // In a boss fight each moral pickup lowers the remaining count, never below zero, and
             // still applies its damageRate.
@@ -188,7 +188,7 @@ public class mePlayerController : meCharacterBase
             {
                 bossSpawnController.numberOfMoralsTobeCollected--;
             }     
-            float temp = gameObject.GetComponent<meMoralController>().damageRate;
+            float temp = collidedObj.GetComponent<meMoralController>().damageRate;
             playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp);
 
             CollideImpact();

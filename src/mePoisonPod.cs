@@ -51,9 +51,9 @@ public class mePoisonPod : meObstacleController {
 				
 				// Each frame closes the fraction deltaTime*speed of the gap, giving an ease-out
 				// curve.
-				float scaleUpSpeed = Mathf.Lerp(objTransform.localScale.y, newScale.y, Time.deltaTime * speed);
+				float scaleUpY = Mathf.Lerp(objTransform.localScale.y, newScale.y, Time.deltaTime * speed);
 				
-				objTransform.localScale = new Vector3(objTransform.localScale.x, scaleUpSpeed, objTransform.localScale.z);
+				objTransform.localScale = new Vector3(objTransform.localScale.x, scaleUpY, objTransform.localScale.z);
 			}	
 			else {
 				presentSequence = PoisonPodScaleSequence.ScaleDown;
@@ -65,9 +65,9 @@ public class mePoisonPod : meObstacleController {
 			
 			if(objTransform.localScale.y > originalScale.y + scaleFactor/10f){
 				
-				float scaleDownSpeed = Mathf.Lerp(objTransform.localScale.y, originalScale.y, Time.deltaTime * speed);
+				float scaleDownY = Mathf.Lerp(objTransform.localScale.y, originalScale.y, Time.deltaTime * speed);
 				
-				objTransform.localScale = new Vector3(objTransform.localScale.x, scaleDownSpeed, objTransform.localScale.z);
+				objTransform.localScale = new Vector3(objTransform.localScale.x, scaleDownY, objTransform.localScale.z);
 			}	
 			else {
 				presentSequence = PoisonPodScaleSequence.ScaleUp;
