@@ -100,9 +100,9 @@ public class meBossBaseController : MonoBehaviour
 
         // Fixed offset from rootTransform where the boss effect is spawned and then stopped until
         // needed.
-        Vector3 customVector = new Vector3(1, 5, -4);
+        Vector3 vfxOffset = new Vector3(1, 5, -4);
 
-        bossVFXParticleSystem = Instantiate(bossVFXPrefab, rootTransform.position + customVector, rootTransform.localRotation) as ParticleSystem;
+        bossVFXParticleSystem = Instantiate(bossVFXPrefab, rootTransform.position + vfxOffset, rootTransform.localRotation) as ParticleSystem;
         bossVFXParticleSystem.Stop();
 
         hitCount = 0;

@@ -127,9 +127,9 @@ public class meMenuLevelDisplay : MonoBehaviour
         yield return null;
     }
 
-    public void Unlockthislevel(int j)
+    public void Unlockthislevel(int levelNumber)
     {
-        // Always unlocks maxlevelunlocked + 1, whatever j is, and saves at once.
+        // Always unlocks maxlevelunlocked + 1, whatever levelNumber is, and saves at once.
         playerProfileData.playerData.playerInfo.isLevelLocked[maxlevelunlocked + 1] = false;
         playerProfileData.playerData.Save();
         transform.GetChild(maxlevelunlocked + 1).GetComponent<meLevelFullyCompletedHandler>().KeytoUnlock.SetActive(false);

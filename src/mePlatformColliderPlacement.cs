@@ -112,14 +112,14 @@ public class mePlatformColliderPlacement : MonoBehaviour {
 		while((line = reader.ReadLine ()) != null){
 			string[] splittedStr = line.Split (' ');
 			
-			string stringVal = splittedStr[0];
+			string type = splittedStr[0];
 			// The values are read with the invariant culture, so a dot is the decimal separator on
 			// every system.
 			Vector3 pos = new Vector3(float.Parse(splittedStr[1], CultureInfo.InvariantCulture), float.Parse(splittedStr[2], CultureInfo.InvariantCulture), float.Parse(splittedStr[3], CultureInfo.InvariantCulture));
 			Quaternion rot = new Quaternion(float.Parse(splittedStr[4], CultureInfo.InvariantCulture), float.Parse(splittedStr[5], CultureInfo.InvariantCulture), float.Parse(splittedStr[6], CultureInfo.InvariantCulture),float.Parse(splittedStr[7], CultureInfo.InvariantCulture));
 			Vector3 scale = new Vector3(float.Parse(splittedStr[8], CultureInfo.InvariantCulture), float.Parse(splittedStr[9], CultureInfo.InvariantCulture), float.Parse(splittedStr[10], CultureInfo.InvariantCulture));
 
-			PlaceCollider(stringVal, pos, rot, scale);
+			PlaceCollider(type, pos, rot, scale);
 		} 
 	}
 }

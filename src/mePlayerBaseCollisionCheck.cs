@@ -8,10 +8,10 @@ public class mePlayerBaseCollisionCheck : MonoBehaviour
     {
         // Only movable platforms mark the hero grounded from this trigger; other surfaces leave
         // isGrounded to the movement controller.
-        meSurface temp = collider.gameObject.GetComponent<meSurface>();
-        if (temp != null)
+        meSurface surface = collider.gameObject.GetComponent<meSurface>();
+        if (surface != null)
         {
-            if (temp.presentSurface == meSurface.TypeofSurface.PlatformMovable)
+            if (surface.presentSurface == meSurface.TypeofSurface.PlatformMovable)
             {
                 playerMovementController.isGrounded = true;
             }

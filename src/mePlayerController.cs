@@ -142,11 +142,11 @@ public class mePlayerController : meCharacterBase
         {
             if (collidedObj.GetComponent<meCollectableController>() != null)
             {
-                meCollectableController temp = collider.gameObject.GetComponent<meCollectableController>();
+                meCollectableController collectable = collider.gameObject.GetComponent<meCollectableController>();
                 // eneryGainRate is added directly, so a collectable with a negative rate would
                 // drain health.
-                playerHealthPowerController.healthComponent.UpdatePlayerHealth(temp.eneryGainRate);
-                if (temp.presentType == meCollectableController.CollectableType.Fruit)
+                playerHealthPowerController.healthComponent.UpdatePlayerHealth(collectable.eneryGainRate);
+                if (collectable.presentType == meCollectableController.CollectableType.Fruit)
                 {
                     vfxController.PlayerVFXTrigger(mePlayerVFXController.TypeOfParticle.MakhanCollect);
                 }
@@ -156,8 +156,8 @@ public class mePlayerController : meCharacterBase
         }
         else if (collidedObj.gameObject.GetComponent<meObstacleController>() != null)
         {
-            meObstacleController temp = collidedObj.gameObject.GetComponent<meObstacleController>();
-            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp.damageRate);
+            meObstacleController obstacle = collidedObj.gameObject.GetComponent<meObstacleController>();
+            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-obstacle.damageRate);
             CollideImpact();
         }
         else if (collidedObj.GetComponent<meEndOfGameTrigger>() != null)
@@ -168,15 +168,15 @@ public class mePlayerController : meCharacterBase
         }
         else if (collidedObj.GetComponent<meEnemyController>() != null)
         {
-             meEnemyController temp = collidedObj.GetComponent<meEnemyController>();
-             playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp.damageRate);
+             meEnemyController enemy = collidedObj.GetComponent<meEnemyController>();
+             playerHealthPowerController.healthComponent.UpdatePlayerHealth(-enemy.damageRate);
              CollideImpact();
             
         }
         else if (collidedObj.GetComponent<meBossWeaponBase>() != null)
         {
-            float temp = collidedObj.GetComponent<meBossWeaponBase>().damageRate;
-            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp);
+            float damageRate = collidedObj.GetComponent<meBossWeaponBase>().damageRate;
+            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-damageRate);
             CollideImpact();
         }
         else if (collidedObj.GetComponent<meMoralController>() != null)
@@ -188,8 +188,8 @@ public class mePlayerController : meCharacterBase
             {
                 bossSpawnController.numberOfMoralsTobeCollected--;
             }     
-            float temp = collidedObj.GetComponent<meMoralController>().damageRate;
-            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-temp);
+            float damageRate = collidedObj.GetComponent<meMoralController>().damageRate;
+            playerHealthPowerController.healthComponent.UpdatePlayerHealth(-damageRate);
 
             CollideImpact();
         }

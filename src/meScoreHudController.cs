@@ -106,12 +106,12 @@ public class meScoreHudController : MonoBehaviour
 
 		/// <summary>
 		/// Shrinks a popped feather on every axis by featherScaleSpeed per second until its size is
-		/// at or below the rest size. It then snaps to rest, plays sparkle and clip number value
+		/// at or below the rest size. It then snaps to rest, plays sparkle and clip number index
 		/// there, and returns true. Example: speed 8 at 60 fps takes off about 0.13 per frame, so
 		/// 14 to 9.99 lasts about 30 frames. Once at rest, every further call returns true and
 		/// triggers the sparkle again.
 		/// </summary>
-		private bool ReduceFeatherScale(GameObject obj, int value) 
+		private bool ReduceFeatherScale(GameObject obj, int index) 
 		{
 			
 			if (obj.transform.localScale.magnitude > originalFeatherScale.magnitude) {
@@ -121,12 +121,12 @@ public class meScoreHudController : MonoBehaviour
 			} else {
 				obj.transform.localScale = originalFeatherScale;
 
-				particlePool[value].transform.position = obj.transform.position;
-				particlePool[value].SetActive(true);
-				particlePool[value].GetComponent<AudioSource>().clip = featherClips[value];
+				particlePool[index].transform.position = obj.transform.position;
+				particlePool[index].SetActive(true);
+				particlePool[index].GetComponent<AudioSource>().clip = featherClips[index];
 
 				if (!mePlayerData.isSFXDisabled) {
-					particlePool[value].GetComponent<AudioSource>().Play();
+					particlePool[index].GetComponent<AudioSource>().Play();
 					
 				}
 				
@@ -136,10 +136,10 @@ public class meScoreHudController : MonoBehaviour
 			return false;
 		}
 
-		private bool CheckFeatherScalingCompletion(GameObject obj, int value)
+		private bool CheckFeatherScalingCompletion(GameObject obj, int index)
 		{	
 			
-			return ReduceFeatherScale(obj, value);
+			return ReduceFeatherScale(obj, index);
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ public class meSnakeObstacle : meObstacleController {
 		
 		currentStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 		
-		float magnitude = (playerTransform.position - localTransfom.position).magnitude;
+		float distanceToPlayer = (playerTransform.position - localTransfom.position).magnitude;
 		
 		// forward and toOther are computed but not used in the attack decision.
 		Vector3 forward = localTransfom.TransformDirection (Vector3.forward); 
@@ -54,7 +54,7 @@ public class meSnakeObstacle : meObstacleController {
 		Vector3 toOther = playerTransform.position - localTransfom.position;
 		toOther.Normalize();
 		
-			if(magnitude < minDistancePlayer){
+			if(distanceToPlayer < minDistancePlayer){
 				// Triggers only from Idle, so the sound plays once per attack rather than every
 				// frame.
 				if(currentStateInfo.nameHash == idleState){

@@ -36,11 +36,11 @@ public class meStatsDisplay : MonoBehaviour {
 	}
 
 	void CalculateVertexAndTriangle(GameObject obj) {
-		MeshFilter[] mFilter = obj.GetComponentsInChildren<MeshFilter>();
-		foreach(var mesh in mFilter) {
+		MeshFilter[] meshFilters = obj.GetComponentsInChildren<MeshFilter>();
+		foreach(var meshFilter in meshFilters) {
 			// The index array holds three entries per triangle.
-			triangleCount += mesh.sharedMesh.triangles.Length / 3;
-			vertexCount += mesh.sharedMesh.vertexCount;
+			triangleCount += meshFilter.sharedMesh.triangles.Length / 3;
+			vertexCount += meshFilter.sharedMesh.vertexCount;
 		}
 	}
 
